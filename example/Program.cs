@@ -23,8 +23,10 @@ namespace Example
 
             // Percentage track: no ValueChanged handler, so it sends WM_COMMAND.
             Mini_Track percentTrack = new Mini_Track { Location = new Point(10, 50), NType = 1 };
+            percentTrack.Value = 50;
 
             Mini_Track verticalTrack = new Mini_Track { Location = new Point(220, 10), Size = new Size(20, 110) };
+            verticalTrack.Value = 50;
 
             form.Controls.AddRange(new Control[] { timeTrack, label, percentTrack, verticalTrack });
             Application.Run(form);
