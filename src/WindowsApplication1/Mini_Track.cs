@@ -21,10 +21,7 @@ namespace WindowsApplication1
         private ToolTip toolTip;
         private double minimum;
         private bool ThumbMoving;
-        /// <summary>
-        /// Static, so every Mini_Track instance shares this last-reported value.
-        /// </summary>
-        private static int WasValue;
+        private int WasValue;
         private int m_Type;
         private double value = 50d;
         private double maximum = 100d;
@@ -198,7 +195,8 @@ namespace WindowsApplication1
                         // Magenta pixels of the thumb image are the transparency key.
                         thumb.MakeTransparent(Color.FromArgb(255, 0, 255));
                         Rectangle source = new Rectangle(0, 0, BLUE_Thumb.Width, BLUE_Thumb.Height);
-                        Rectangle target = new Rectangle(BLUE_Thumb.Left, (this.Height - BLUE_Thumb.Height) / 2, BLUE_Thumb.Width, BLUE_Thumb.Height);
+                        int top = Orientation() ? (this.Height - BLUE_Thumb.Height) / 2 : BLUE_Thumb.Top;
+                        Rectangle target = new Rectangle(BLUE_Thumb.Left, top, BLUE_Thumb.Width, BLUE_Thumb.Height);
                         graphics.DrawImage(thumb, target, source, GraphicsUnit.Pixel);
                     }
 
@@ -214,6 +212,25 @@ namespace WindowsApplication1
                 {
                     screen.DrawImage(canvas, 0, 0);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Mono never sends WM_ERASEBKGND and paints the background from WM_PAINT instead, so the
+        /// paint's device context goes to WndProc as that message. On Windows this is called only
+        /// from WM_ERASEBKGND, which WndProc already takes.
+        /// </summary>
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            IntPtr hdc = e.Graphics.GetHdc();
+            try
+            {
+                Message m = Message.Create(this.Handle, WM_ERASEBKGND, hdc, IntPtr.Zero);
+                WndProc(ref m);
+            }
+            finally
+            {
+                e.Graphics.ReleaseHdc(hdc);
             }
         }
 
@@ -279,7 +296,8 @@ namespace WindowsApplication1
 
         private string ValueToTimeString(double position)
         {
-            string text = "";
+            int seconds = (int)position;
+            string text = string.Format("{0:D2}:{1:D2}:{2:D2}", seconds / 3600, seconds / 60 % 60, seconds % 60);
             return text;
         }
 
