@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -7,7 +6,6 @@ using Xunit;
 
 public class MiniTrackTests
 {
-    // Press puts the cursor at x on the track's middle row and presses the mouse there.
     static Form Show(params Mini_Track[] tracks)
     {
         Form form = new Form();
@@ -17,6 +15,7 @@ public class MiniTrackTests
         return form;
     }
 
+    // Puts the cursor at x on the track's middle row and presses the mouse there.
     static void Press(Mini_Track track, int x)
     {
         Cursor.Position = track.PointToScreen(new Point(x, track.Height / 2));
