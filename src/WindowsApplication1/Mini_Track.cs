@@ -297,8 +297,7 @@ namespace WindowsApplication1
         private string ValueToTimeString(double position)
         {
             int seconds = (int)position;
-            string text = string.Format("{0:D2}:{1:D2}:{2:D2}", seconds / 3600, seconds / 60 % 60, seconds % 60);
-            return text;
+            return string.Format("{0:D2}:{1:D2}:{2:D2}", seconds / 3600, seconds / 60 % 60, seconds % 60);
         }
 
         private void THUMB_MouseDown(object sender, MouseEventArgs e)
