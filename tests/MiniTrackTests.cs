@@ -118,6 +118,25 @@ public class MiniTrackPaintTests
     }
 
     [Fact]
+    public void BackgroundImageSpansTheTrackWidth()
+    {
+        using (Bitmap image = new Bitmap(100, 20))
+        {
+            using (Graphics graphics = Graphics.FromImage(image))
+            {
+                graphics.Clear(Color.Red);
+                graphics.FillRectangle(Brushes.Lime, 50, 0, 50, 20);
+            }
+            Mini_Track track = new Mini_Track { Minimum = 0, Maximum = 100, Value = 50, BackgroundImage = image };
+            using (Bitmap bitmap = Paint(track))
+            {
+                Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(30, 2).ToArgb());
+                Assert.Equal(Color.Lime.ToArgb(), bitmap.GetPixel(80, 2).ToArgb());
+            }
+        }
+    }
+
+    [Fact]
     public void VerticalThumbFollowsTheValue()
     {
         Mini_Track track = new Mini_Track { Size = new Size(20, 110), Minimum = 0, Maximum = 100, Value = 0 };

@@ -134,7 +134,7 @@ namespace WindowsApplication1
                         using (Bitmap background = new Bitmap(this.BackgroundImage))
                         {
                             Rectangle source = new Rectangle(0, 0, background.Width, background.Height);
-                            Rectangle target = new Rectangle(0, 0, this.Width + 100, this.Height);
+                            Rectangle target = new Rectangle(0, 0, this.Width, this.Height);
                             graphics.DrawImage(background, target, source, GraphicsUnit.Pixel);
                         }
                     }
@@ -181,7 +181,7 @@ namespace WindowsApplication1
                     else
                     {
                         int middle = this.ClientRectangle.Width / 2;
-                        int split = BLUE_Thumb.Top + BLUE_Thumb.Width / 2;
+                        int split = BLUE_Thumb.Top + BLUE_Thumb.Height / 2;
                         for (int row = 0; row < 3; row++)
                         {
                             int x = middle - 1 + row;
